@@ -26,5 +26,34 @@ namespace SilverlightApplication3.Tests
                 new[] { "[x] Info  [ ] Notes  | tiles:", "[x] Info  [x] Notes  | tiles:", "[ ] Info  [x] Notes  | tiles:" },
                 Run("click Info", "click Notes", "click Info"));
         }
+
+        [Fact]
+        public void ShowReplacesTheTilesWithTheCheckedPanels()
+        {
+            string[] lines = Run("click Notes", "click Show", "click Info", "click Show", "click Notes", "click Show", "click Info", "click Show");
+
+            Assert.Equal("[ ] Info  [x] Notes  | tiles: 0 MyNotes", lines[1]);
+            Assert.Equal("[x] Info  [x] Notes  | tiles: 0 MyInfo, 1 MyNotes", lines[3]);
+            Assert.Equal("[x] Info  [ ] Notes  | tiles: 0 MyInfo", lines[5]);
+            Assert.Equal("[ ] Info  [ ] Notes  | tiles:", lines[7]);
+        }
+
+        [Fact]
+        public void RestoreAfterClearBringsBackTheSavedTilesAndTheMaximizedOne()
+        {
+            string[] lines = Run("click Info", "click Notes", "click Show", "drag 1 0", "maximize 1", "click Save positions", "click Clear", "click Restore positions");
+
+            Assert.Equal("[x] Info  [x] Notes  | tiles:", lines[6]);
+            Assert.Equal("[x] Info  [x] Notes  | tiles: 0 MyNotes, 1 MyInfo (maximized)", lines[7]);
+        }
+
+        [Fact]
+        public void RestoreAfterShowPutsTheSavedTilesBackBesideTheNewOnes()
+        {
+            string[] lines = Run("click Info", "click Notes", "click Show", "drag 1 0", "maximize 1", "click Save positions", "click Show", "click Restore positions");
+
+            Assert.Equal("[x] Info  [x] Notes  | tiles: 0 MyInfo, 1 MyNotes", lines[6]);
+            Assert.Equal("[x] Info  [x] Notes  | tiles: 0 MyNotes, 1 MyInfo (maximized), 2 MyNotes, 3 MyInfo", lines[7]);
+        }
     }
 }

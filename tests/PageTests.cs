@@ -55,5 +55,21 @@ namespace SilverlightApplication3.Tests
             Assert.Equal("[x] Info  [x] Notes  | tiles: 0 MyInfo, 1 MyNotes", lines[6]);
             Assert.Equal("[x] Info  [x] Notes  | tiles: 0 MyNotes, 1 MyInfo (maximized), 2 MyNotes, 3 MyInfo", lines[7]);
         }
+
+        [Fact]
+        public void UnhandledErrorReachesThePageEscaped()
+        {
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            new App();
+            Deployment.Current.Dispatcher.BeginInvoke(() => throw new InvalidOperationException("a \"b\" c\\d\ne"));
+            Deployment.Current.Dispatcher.Run();
+
+            string line = output.ToString().TrimEnd('\n');
+            Assert.StartsWith("page: throw new Error(\"Unhandled Error in Silverlight Application a 'b' c\\\\d\\ne", line);
+            Assert.EndsWith("\");", line);
+            Assert.DoesNotContain('\n', line);
+            Assert.Equal(3, line.Split('"').Length);
+        }
     }
 }

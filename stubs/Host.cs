@@ -14,13 +14,13 @@ public static class Host
     {
         App app = new App();
         app.OnStartup();
+        IEnumerable<object> elements = Elements(app.RootVisual).ToList();
+        RadTileView tileView = elements.OfType<RadTileView>().First();
+        List<RadTileViewItem> tiles = tileView.ItemContainerGenerator.Tiles;
         string line;
         while ((line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', 2);
-            IEnumerable<object> elements = Elements(app.RootVisual);
-            RadTileView tileView = elements.OfType<RadTileView>().First();
-            List<RadTileViewItem> tiles = tileView.ItemContainerGenerator.Tiles;
             Deployment.Current.Dispatcher.BeginInvoke(() =>
             {
                 switch (words[0])
